@@ -55,7 +55,7 @@ namespace HelixJump
         [Header("当前关卡")]
         public int currentLevel = 1;
         /// <summary>
-        /// Levels above 20 loop back. For level 25 this gives 10 + 25 % 20 = 15.
+        /// Levels above 20 loop through levels 11 to 20: level 25 gives 15, level 31 gives 11.
         /// </summary>
         private int maxNumberLoopLevel = 20;
         /// <summary>
@@ -195,7 +195,7 @@ namespace HelixJump
             int levelIndex = ConstantMgr.Instance.LevelCustoms;
             if (levelIndex > maxNumberLoopLevel)
             {
-                levelIndex = loopNum + levelIndex % maxNumberLoopLevel;
+                levelIndex = loopNum + (levelIndex - 1) % (maxNumberLoopLevel - loopNum) + 1;
             }
             currentLevel = levelIndex;
             if (transform.childCount != 0)

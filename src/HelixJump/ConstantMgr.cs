@@ -1,4 +1,3 @@
-using Completed;
 using UnityEngine;
 
 namespace HelixJump

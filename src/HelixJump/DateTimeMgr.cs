@@ -38,9 +38,9 @@ namespace HelixJump
 
         public TimeState SignInJudge(DateTime currentTime)
         {
-            DateTime lastTime = Convert.ToDateTime(LastTime);
-            // The new time is stored before comparing, and the comparison reads the lastTime field
-            // rather than the stored value.
+            DateTime lastTime = Convert.ToDateTime(PlayerPrefs.GetString(Key_DateTime, LastTime));
+            // Compares with the time stored by the last call (LastTime before any), then stores the
+            // new time for the next call.
             PlayerPrefs.SetString(Key_DateTime, currentTime.ToString());
             // Year and month are checked first, so 5 Aug to 5 Sep returns TheSameMonth even though
             // the day number matches.

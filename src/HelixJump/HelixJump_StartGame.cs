@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using DG.Tweening;
-using MiniJSON;
 using LitJson;
-using Debugger;
 
 namespace HelixJump {
 /// <summary>
@@ -67,6 +64,9 @@ public class HelixJump_StartGame : MonoBehaviour {
 
 		yield return null;
 		qiuObj.SetActive(true);
+		//小球就位后开始当前关卡
+		CenterPillar.Instance.Init();
+		PlayerControl.Instance.Inint();
 	}
 
     private void Update()

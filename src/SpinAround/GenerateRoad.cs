@@ -10,10 +10,13 @@ namespace SpinAround
     {
 
         //根据路径 到stageconfig当中获取该关卡的信息
+        public int stageId;
         
 
         public StageConfig stageConfig;
         public obstacleConfig obConfig;
+        public obstacleTypeConfig obTypeConfig;
+        public obstacleListConfig obListConfig;
         
 
         public GameObject roadClip;
@@ -50,7 +53,8 @@ namespace SpinAround
 
         private void StartGenerate()
         {
-
+            //把这个小关卡的障碍物放到道路切片上
+            roadClip.GetComponent<RoadClip>().GenerateRoadClip(MixRoadInfo(stageId), obTypeConfig, obListConfig);
         }
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using SpinAround;
-using DG.Tweening;
 
 
 namespace SpinAround

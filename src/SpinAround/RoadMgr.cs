@@ -46,10 +46,10 @@ namespace SpinAround
             if (SceneControl.Instance.CurLevel > this.roadListConfig.ReturnRoadClipNum())
             {
                 int roadNum = this.roadListConfig.ReturnRoadClipNum();
-                // Example with 20 roads at level 23: 16 + (3 % 4) - 1 = 18. Levels 21 to 24 give
+                // Example with 20 roads at level 23: 16 + (2 % 4) = 18. Levels 21 to 24 give
                 // 16, 17, 18 and 19, and level 25 goes back to 16. This must stay the same as the
                 // mapping in GenerateLeveRoad.
-                curRoadIndex = 16 + (SceneControl.Instance.CurLevel - roadNum) % (roadNum - 16) - 1;
+                curRoadIndex = 16 + (SceneControl.Instance.CurLevel - roadNum - 1) % (roadNum - 16);
                 return curRoadIndex;
             }
 
@@ -68,7 +68,7 @@ namespace SpinAround
                 int roadNum = this.roadListConfig.ReturnRoadClipNum();
                 // This is the same wrap as in GetcurRoadIndex, so the road and the progress bar
                 // refer to the same stage.
-                StageId = 16 + (StageId - roadNum) % (roadNum - 16) - 1;
+                StageId = 16 + (StageId - roadNum - 1) % (roadNum - 16);
             }
             //根据关卡信息找到道路切片的索引
             //然后找到切片

@@ -19,6 +19,8 @@ namespace SpinAround
         {
             if (!SceneControl.Instance.isPlaying)
             {
+                //点击开始游戏
+                if (Input.GetMouseButtonDown(0)) SceneControl.Instance.StartPlayerGame();
                 return;
             }
 

@@ -29,9 +29,8 @@ namespace SpiralRush
         /// </summary>
         public TimeState SignInJudge(System.DateTime currentTime)
         {
-            DateTime lastTime = Convert.ToDateTime(LastTime);
-            // The current time is written before the comparison, while the comparison itself uses
-            // LastTime.
+            DateTime lastTime = Convert.ToDateTime(PlayerPrefs.GetString(Key_DateTime, LastTime));
+            // The time stored by the last call is read before the current time replaces it.
             PlayerPrefs.SetString(Key_DateTime, currentTime.ToString());
             if (lastTime.Year != currentTime.Year || lastTime.Month != currentTime.Month)
             { 

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using LitJson;
+using SpinAround;
 
 namespace SpiralRush 
 {

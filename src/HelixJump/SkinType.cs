@@ -1,0 +1,9 @@
+namespace HelixJump
+{
+    /// <summary>
+    /// 皮肤类型
+    /// </summary>
+    public enum SkinType
+    {
+    }
+}

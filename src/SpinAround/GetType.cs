@@ -1,0 +1,9 @@
+namespace SpinAround
+{
+    /// <summary>
+    /// 获取方式: read from the skin table as a number.
+    /// </summary>
+    public enum GetType
+    {
+    }
+}

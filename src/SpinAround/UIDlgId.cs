@@ -1,0 +1,10 @@
+namespace SpinAround
+{
+    /// <summary>
+    /// 弹窗
+    /// </summary>
+    public enum UIDlgId
+    {
+        ResultDlg,
+    }
+}

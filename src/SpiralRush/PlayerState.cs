@@ -1,0 +1,9 @@
+namespace SpiralRush
+{
+	//小球状态
+	public enum PlayerState
+	{
+		Run,
+		Sprint
+	}
+}

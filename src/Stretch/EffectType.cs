@@ -1,0 +1,10 @@
+namespace Stretch
+{
+    //落点特效
+    public enum EffectType
+    {
+        safe,
+        perfect,
+        comboPerfect
+    }
+}

@@ -36,6 +36,15 @@ public static class HelixJumpScene
             }
         }
 
+        // A tap on the start screen: play begins.
+        public void Tap()
+        {
+            Input.SetMouseButton(0, true);
+            Step(1);
+            Input.SetMouseButton(0, false);
+            Step(1);
+        }
+
         // The ball comes down on the chassis (or the end) of the layer under it; with dy < 0 it drops below that layer.
         public bool Land(float dy = R)
         {
@@ -108,6 +117,7 @@ public static class HelixJumpScene
         w.start = game.gameObject;
         w.ball.transform.position = new Vector3(0, 2 + R, -1.5f);
         w.camera.transform.position = new Vector3(0, 8, -12);
+        w.rig.useGravity = false;
         w.ball.AddComponent<SkinSys>().playerBody = w.ball.GetComponent<MeshRenderer>();
         foreach (var (f, o) in new[] { ("startObj", w.startObj = Host.Make("StartScreen", g)), ("mainWindow", w.mainWindow), ("skyCamera", w.skyCamera = Host.Make("SkyCamera", g)), ("qiuObj", w.ball) })
         {
@@ -212,6 +222,7 @@ public static class HelixJumpScene
             case "frame": w.Step(n); return true;
             case "wait": w.Step((int)Math.Round(float.Parse(c[1]) / Host.Dt)); return true;
             case "drag": Host.Drag(n); w.Step(1); break;
+            case "tap": w.Tap(); break;
             case "land": case "pass": case "fall":
                 if (!w.Land(c[0] == "land" ? R : -0.2f)) return Print("nothing below");
                 w.Step(c[0] == "land" ? 0 : 2);
@@ -235,7 +246,7 @@ public static class HelixJumpScene
             case "skin":
                 SkinIndex index = new SkinIndex(n, c.Length > 2 ? int.Parse(c[2]) : 1);
                 HelixJump_SkinItemInfo s = game._skinConfig.GetSkinInfo(index);
-                SkinMgr.Instance.UseSkin(index);
+                SkinSys.Instance.SetSkinMaterial(index);
                 w.Step(1);
                 Print($"skin {n}-{s.index} price {s.num} icon {game._skinImageConfig.GetSkinIocn(s.iconName)?.name}, unknown icon null {game._skinImageConfig.GetSkinIocn("none") == null}: ball"
                     + $"{Hex(w.player.ParticleColorUpdate())} bottom{Hex(hit.GetComponent<MeshRenderer>().material.color)}; type {n}: {string.Join(",", game._skinConfig.GetSkinGroupInfo(n).Select(i => i.index))}");
@@ -243,6 +254,6 @@ public static class HelixJumpScene
             default: return false;
         }
         w.Say(c[0]);
-        return !"state drag barrier end next revive off on".Split(' ').Contains(c[0]) || Show(w);
+        return !"state tap drag barrier end next revive off on".Split(' ').Contains(c[0]) || Show(w);
     }
 }

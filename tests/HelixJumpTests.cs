@@ -13,6 +13,7 @@ public class HelixJumpTests
         if (level > 1) (ConstantMgr.Instance.FirstGame, ConstantMgr.Instance.LevelCustoms) = (1, level);
         World w = HelixJumpScene.Build();
         w.Step(10);
+        w.Tap();
         return w;
     }
 
@@ -34,9 +35,9 @@ public class HelixJumpTests
     {
         Fresh.Reset();
         World w = HelixJumpScene.Build();
-        Assert.Equal((1, 1, 0, (0, 0)), (ConstantMgr.Instance.FirstGame, ConstantMgr.Instance.LevelCustoms, PlayerPrefs.GetInt("HelixJump_KeyJewel", -1), Counts()));
         GameObject[] four = { w.startObj, w.mainWindow, w.skyCamera, w.ball };
         w.Step(10);
+        Assert.Equal((1, 1, 0, (0, 0)), (ConstantMgr.Instance.FirstGame, ConstantMgr.Instance.LevelCustoms, PlayerPrefs.GetInt("HelixJump_KeyJewel", -1), Counts()));
         Assert.All(four, o => Assert.True(o.activeSelf));
         w.start.SetActive(false);
         Assert.All(four, o => Assert.False(o.activeSelf));
@@ -177,7 +178,7 @@ public class HelixJumpTests
         TheEndTrigger end = w.Part<TheEndTrigger>(5);
         w.Land();
         Assert.True(end.transform.childCount == 1 && w.success.activeSelf && !w.player.sprintParticle.activeSelf);
-        SkinMgr.Instance.UseSkin(new SkinIndex(1, 2));
+        SkinSys.Instance.SetSkinMaterial(new SkinIndex(1, 2));
         w.Step(1);
         Assert.Equal(Color.red, end.GetComponent<MeshRenderer>().material.color);
         w.tower.NextLevel();
@@ -230,7 +231,8 @@ public class HelixJumpTests
         Assert.Equal("ball_gold", game._skinConfig.GetSkinInfo(new SkinIndex(2, 1)).meterialName);
         Assert.Null(game._skinImageConfig.GetSkinIocn("none"));
         Assert.Null(game._skinMaterialListConfig.GetMaterialIocn("none"));
-        SkinMgr.Instance.UseSkin(new SkinIndex(2, 1));
+        PlayerPrefs.SetInt("HelixJump_KeySkinType", 2);
+        PlayerPrefs.SetInt("HelixJump_KeySkinIndex", 1);
         EngineHost.Reset();
         w = Play();
         SkinIndex cur = SkinMgr.Instance.CurSkinIndex;

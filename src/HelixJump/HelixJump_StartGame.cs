@@ -64,14 +64,18 @@ public class HelixJump_StartGame : MonoBehaviour {
 
 		yield return null;
 		qiuObj.SetActive(true);
-		//小球就位后开始当前关卡
-		CenterPillar.Instance.Init();
-		PlayerControl.Instance.Inint();
 	}
 
     private void Update()
     {
-
+		// A tap on the start screen begins play: the tower is built for the current level and the
+		// ball is set on it.
+		if (startObj.activeSelf && qiuObj.activeSelf && Input.GetMouseButtonDown(0))
+		{
+			startObj.SetActive(false);
+			CenterPillar.Instance.Init();
+			PlayerControl.Instance.Inint();
+		}
     }
 
     private void FirstIntoGame()

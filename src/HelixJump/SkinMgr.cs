@@ -36,16 +36,5 @@ namespace HelixJump
         {
             CurSkinIndex = new SkinIndex(PlayerPrefs.GetInt(Key_SkinType, 1), PlayerPrefs.GetInt(Key_SkinIndex, 1));
         }
-
-        /// <summary>
-        /// 使用皮肤: stores it and puts it on the ball.
-        /// </summary>
-        public void UseSkin(SkinIndex index)
-        {
-            CurSkinIndex = index;
-            PlayerPrefs.SetInt(Key_SkinType, index.type);
-            PlayerPrefs.SetInt(Key_SkinIndex, index.index);
-            SkinSys.Instance.SetSkinMaterial(index);
-        }
     }
 }

@@ -53,7 +53,7 @@ namespace UnityEngine.UI
             var vh = new VertexHelper();
             OnPopulateMesh(vh);
             foreach (var effect in GetComponents<BaseMeshEffect>())
-                if (effect.IsActive()) effect.ModifyMesh(vh);
+                effect.ModifyMesh(vh);
             vertices = vh.Vertices();
         }
 

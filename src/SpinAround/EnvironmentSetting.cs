@@ -35,6 +35,7 @@ namespace SpinAround
             Instance = this;
             //让场景环境初始化一下 简单起见 随机初始化一个场景就好   
             int index = UnityEngine.Random.Range(0, listEnvSet.Count);
+            currentEnvIndex = index;
             SetEnvironment(index);
         }
 

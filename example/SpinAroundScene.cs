@@ -15,7 +15,7 @@ public static class SpinAroundScene
     public class World
     {
         public Launch launch;
-        public GameObject sceneStart, window, resultDlg;
+        public GameObject sceneStart, resultDlg;
         public RoadMgr roads;
         public Player player;
         public CameraFollow cam;
@@ -78,7 +78,7 @@ public static class SpinAroundScene
 
         UIMgr ui = Host.Add<UIMgr>("UI", start);
         PlayingWindow window = Host.Add<PlayingWindow>("PlayingWindow", ui.transform);
-        LevelProgress bar = w.progress = window._levelProgress = Host.Add<LevelProgress>("LevelProgress", (w.window = window.gameObject).transform);
+        LevelProgress bar = w.progress = window._levelProgress = Host.Add<LevelProgress>("LevelProgress", window.transform);
         bar.beforeLevel = Host.Add<Text>("beforeLevel", bar.transform);
         bar.currentLevel = Host.Add<Text>("currentLevel", bar.transform);
         bar.sliderImage = Host.Add<Image>("slider", bar.transform);
@@ -113,15 +113,6 @@ public static class SpinAroundScene
 
     public static GameObject Road(World w) => w.roads.GetComponent<RorateContorl>().targetCy;
 
-    /// <summary>The result dialog's button: close it, reopen the playing window (reads the level), next level.</summary>
-    public static void Next(World w)
-    {
-        w.resultDlg.SetActive(false);
-        w.window.SetActive(false);
-        w.window.SetActive(true);
-        SceneControl.Instance.EnterNextLevel();
-    }
-
     public static int Run(string[] args)
     {
         World w = Build();
@@ -151,9 +142,9 @@ public static class SpinAroundScene
                 FnishLevelTrigger f = Road(w).GetComponentInChildren<FnishLevelTrigger>();
                 say = Touch(w, f, "finish") + ", saved level " + PlayerPrefs.GetInt("SpinAround_Key_curLevel") + ", effect " + f.transform.childCount;
                 break;
-            case "next": Next(w); break;
+            case "next": UIMgr.Instance.OnNextBtn(); break;
             case "continue": sc.isContinue = true; sc.StartPlayerGame(); break;
-            case "restart": sc.ReStartGame(); Next(w); break;
+            case "restart": sc.ReStartGame(); UIMgr.Instance.OnNextBtn(); break;
             case "gold": PlayerPrefs.SetInt("SpinAround_Key_Gold", arg); GoldMgr.Instance.Init(); break;
             case "buy": ExpendMgr.Instance.Buy(arg, ok => say = "buy " + arg + ": " + (ok ? "paid" : "refused")); break;
             default: return false;

@@ -178,7 +178,7 @@ public class SpinAroundTests
         Sc.ReStartGame();
         Assert.False(Sc.isContinue);
         Assert.Equal(0, Sc.PlayScore);
-        SpinAroundScene.Next(w);
+        UIMgr.Instance.OnNextBtn();
         Assert.True(Sc.isPlaying);
         Assert.Equal(0f, w.player.transform.position.z);
         Assert.Equal(3, SpinAroundScene.Road(w).GetComponentsInChildren<ObstacleTrigger>().Length);
@@ -226,7 +226,7 @@ public class SpinAroundTests
         Host.Drag(0);
         EngineHost.RunFor(1);
         Touch(w, On<FnishLevelTrigger>(w));
-        SpinAroundScene.Next(w);
+        UIMgr.Instance.OnNextBtn();
         Assert.Equal("Road2(Clone)", SpinAroundScene.Road(w).name);
         Assert.Equal(Vector3.zero, w.player.transform.position);
         Assert.Equal(new Vector3(0, 4, -8), w.cam.transform.position);
@@ -256,8 +256,9 @@ public class SpinAroundTests
         Fresh.Reset();
         World w = Started();
         List<EnvSet> sets = w.env.listEnvSet;
-        Assert.Contains(sets, s => s.skyMaterial == w.env.skyBox.material);
-        foreach (EnvSet set in new[] { sets[1], sets[2], sets[0] })
+        int picked = sets.FindIndex(s => s.skyMaterial == w.env.skyBox.material);
+        Assert.NotEqual(0, picked);
+        foreach (EnvSet set in new[] { sets[(picked + 1) % 3], sets[(picked + 2) % 3], sets[picked] })
         {
             Input.PressKey(KeyCode.L);
             EngineHost.Frame();

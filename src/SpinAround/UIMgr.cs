@@ -22,5 +22,16 @@ namespace SpinAround
         {
             dlgs[(int)id].SetActive(true);
         }
+
+        /// <summary>
+        /// 结算弹窗的下一关按钮: the playing window is shown afresh so that LevelProgress reads the new level.
+        /// </summary>
+        public void OnNextBtn()
+        {
+            dlgs[(int)UIDlgId.ResultDlg].SetActive(false);
+            PlayingWindow.Instance.gameObject.SetActive(false);
+            PlayingWindow.Instance.gameObject.SetActive(true);
+            SceneControl.Instance.EnterNextLevel();
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using SpinAround;
 using SkinIndex = SpiralRush.SkinIndex;
@@ -128,6 +129,7 @@ public class SpinAroundTests
         Assert.Equal(1, Sc.PlayScore);
         Touch(w, points[2]);
         Assert.Equal(0, w.roads.comBoNum);
+        Assert.False(w.roads.CheckComboState(points[2]._struct.index, out _));
         Assert.Equal(2, Sc.PlayScore);
         Touch(w, points[1]);
         Assert.Equal(1, w.roads.comBoNum);
@@ -304,6 +306,13 @@ public class SpinAroundTests
         Assert.Null(w.launch._skinImageConfig.GetSkinIocn("none"));
         Assert.Null(w.launch._skinMaterialListConfig.GetMaterialIocn("none"));
         Assert.Null(ScriptableObject.CreateInstance<obstacleListConfig>().GetObstaclePrefab("none"));
+        CultureInfo was = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        (comma.NumberFormat.NumberDecimalSeparator, comma.NumberFormat.NumberGroupSeparator) = (",", ".");
+        CultureInfo.CurrentCulture = comma;
+        w.roads.stageConfig.reset(new List<List<string>> { new List<string> { "1", "Road1", "", "1", "4", "5.5", "42" } });
+        CultureInfo.CurrentCulture = was;
+        w.roads.stageConfig.initDict();
+        Assert.Equal(5.5f, w.roads.stageConfig.GetStageInfo(1).speed);
     }
 
     [Fact]

@@ -54,6 +54,9 @@ public class StretchTests
         Assert.Equal(new Vector3(-7.5f, 43, 12), spawners[2].transform.position);
         Assert.Equal(w.Coin.transform.position, Assert.Single(spawners, s => s.transform.childCount > 0).transform.position);
         Assert.Equal(0, spawners[0].transform.childCount);
+        w.road.roadClip.GenerateRoadClip(w.road.nodeInfos, w.road.nodeTypeConfig, w.road.nodeListConfig);
+        RoadItem last = w.road.roadClip.NodeGround.GetComponents<NodeGroup>().Last().ReturnRoadItems().Last();
+        Assert.Equal((11, 11, -50f, 76f), (last.index, last.perfectTrigger.index, last.transform.position.x, last.transform.position.z));
     }
 
     [Fact]

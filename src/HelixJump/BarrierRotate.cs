@@ -35,7 +35,7 @@ namespace HelixJump
             while (true)
             {
                 yield return new WaitForFixedUpdate();
-                if (Mathf.Abs(transform.localEulerAngles.y - currentRorarion.y) > euerAngles)
+                if (Mathf.Abs(Mathf.DeltaAngle(currentRorarion.y, transform.localEulerAngles.y)) > euerAngles)
                 {
                     speed = -speed;
                 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Collections;
 using UnityEngine;
 
@@ -253,7 +254,7 @@ namespace HelixJump
                 string[] barrierSite = boxText.Split(',');
                 for (int i = 0; i < barrierSite.Length; i++)
                 {
-                    Create_ResetPos(boxPrefabs, ground, float.Parse(barrierSite[i]), false);
+                    Create_ResetPos(boxPrefabs, ground, float.Parse(barrierSite[i], CultureInfo.InvariantCulture), false);
                 }
             }
 
@@ -279,8 +280,8 @@ namespace HelixJump
                     }
                     // The field is set before the sector is created, because BarrierRotate reads
                     // it in OnEnable.
-                    this.barrierRotate = float.Parse(barrierSite[2]);
-                    Create_ResetPos(sectorPrefabs[int.Parse(barrierSite[0]) - 1], ground, float.Parse(barrierSite[1]), isRotate);
+                    this.barrierRotate = float.Parse(barrierSite[2], CultureInfo.InvariantCulture);
+                    Create_ResetPos(sectorPrefabs[int.Parse(barrierSite[0]) - 1], ground, float.Parse(barrierSite[1], CultureInfo.InvariantCulture), isRotate);
                 }
             }
 
@@ -293,7 +294,7 @@ namespace HelixJump
                 {
                     string[] barrierSite;
                     barrierSite = spineContent[i].Split('-');
-                    Create_ResetPos(spinePrefabs[int.Parse(barrierSite[0]) - 1], ground, float.Parse(barrierSite[1]), false);
+                    Create_ResetPos(spinePrefabs[int.Parse(barrierSite[0]) - 1], ground, float.Parse(barrierSite[1], CultureInfo.InvariantCulture), false);
                 }
             }
 
@@ -306,7 +307,7 @@ namespace HelixJump
                 {
                     string[] barrierSite;
                     barrierSite = reachContent[i].Split('-');
-                    Create_ResetPos(reachPrefabs[int.Parse(barrierSite[0]) - 1], ground, float.Parse(barrierSite[1]), false);
+                    Create_ResetPos(reachPrefabs[int.Parse(barrierSite[0]) - 1], ground, float.Parse(barrierSite[1], CultureInfo.InvariantCulture), false);
                 }
             }
 
@@ -320,7 +321,7 @@ namespace HelixJump
             }
 
             // Rotation is applied last so all pieces turn together with the layer.
-            ground.transform.localEulerAngles = Vector3.up * float.Parse(item.rotate);
+            ground.transform.localEulerAngles = Vector3.up * float.Parse(item.rotate, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

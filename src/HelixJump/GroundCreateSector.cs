@@ -62,7 +62,7 @@ namespace HelixJump
                 if (!transform.GetChild(i).gameObject.activeSelf)
                 {
                     isActiiveSelf = false;
-                    return;
+                    break;
                 }
 
                 isActiiveSelf = true;

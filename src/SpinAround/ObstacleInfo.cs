@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using SpinAround;
 namespace SpinAround
@@ -22,9 +23,9 @@ namespace SpinAround
             {
                 id = int.Parse(list[0]),
                 obType = (ObstacleType)int.Parse(list[1]),
-                dynamicSpeed = float.Parse(list[2]),
-                postion = new Vector3(float.Parse(list[3]), float.Parse(list[4]), float.Parse(list[5])),
-                rotation = Quaternion.Euler(float.Parse(list[6]), float.Parse(list[7]), float.Parse(list[8]))
+                dynamicSpeed = float.Parse(list[2], CultureInfo.InvariantCulture),
+                postion = new Vector3(float.Parse(list[3], CultureInfo.InvariantCulture), float.Parse(list[4], CultureInfo.InvariantCulture), float.Parse(list[5], CultureInfo.InvariantCulture)),
+                rotation = Quaternion.Euler(float.Parse(list[6], CultureInfo.InvariantCulture), float.Parse(list[7], CultureInfo.InvariantCulture), float.Parse(list[8], CultureInfo.InvariantCulture))
             };
             return info;
         }

@@ -120,7 +120,7 @@ namespace SpinAround
             else
             {
                 this.comBoNum = 0;
-                return true;
+                return false;
             }
         }
     }

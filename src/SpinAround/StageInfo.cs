@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using SpinAround;
 namespace SpinAround
@@ -41,7 +42,7 @@ namespace SpinAround
 
         /// <summary>
         /// The columns are id, name, description, start obstacle, end obstacle, speed and length.
-        /// float.Parse follows the current culture's decimal separator.
+        /// The speed is read with a dot as decimal separator, whatever the device's culture.
         /// </summary>
         public static StageInfo Parse(List<string> list)
         {
@@ -52,7 +53,7 @@ namespace SpinAround
                 desc = list[2],
                 startObId = int.Parse(list[3]),
                 endObId = int.Parse(list[4]),
-                speed = float.Parse(list[5]),
+                speed = float.Parse(list[5], CultureInfo.InvariantCulture),
                 length =int.Parse(list[6])
             };
             return info;

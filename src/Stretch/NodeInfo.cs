@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Stretch
 {
@@ -20,7 +21,7 @@ namespace Stretch
             {
                 nodeType = int.Parse(list[0]),
                 dir = (Direction)int.Parse(list[1]),
-                spacing = float.Parse(list[2]),
+                spacing = float.Parse(list[2], CultureInfo.InvariantCulture),
                 moveAxis = (MoveAxis)int.Parse(list[3])
             };
             return info;

@@ -53,11 +53,14 @@ namespace Stretch
 
         public void GenerateRoadClip(List<NodeInfo> list, NodeTypeConfig nodeType, NodeListConfig nodelist)
         {
-            // Each call adds a new NodeGroup and CoinGround to these transforms.
-            NodeGroup node = NodeGround.gameObject.AddComponent<NodeGroup>();
-            CoinGround coin = CoinGround.gameObject.AddComponent<CoinGround>();
-            List<RoadItemInfo> rList = new List<RoadItemInfo>();
-            List<Spawner> spawners = new List<Spawner>();
+            // The first call adds a NodeGroup and CoinGround to these transforms; a later call adds
+            // its nodes and coins to them, numbering its nodes on from the earlier ones.
+            NodeGroup node = NodeGround.GetComponent<NodeGroup>();
+            if (node == null) node = NodeGround.gameObject.AddComponent<NodeGroup>();
+            CoinGround coin = CoinGround.GetComponent<CoinGround>();
+            if (coin == null) coin = CoinGround.gameObject.AddComponent<CoinGround>();
+            List<RoadItemInfo> rList = node.roadItemInfos ?? new List<RoadItemInfo>();
+            List<Spawner> spawners = coin.coinSpawners ?? new List<Spawner>();
             Debug.LogError("GenerateRoadClip" + list.Count);
             foreach (var nodeInfo in list)
             {
@@ -72,7 +75,7 @@ namespace Stretch
                 coinGO.transform.SetParent(CoinGround);
                 spawners.Add(coinGO.GetComponent<Spawner>());
                 RoadItemInfo ri =
-                    new RoadItemInfo(list.IndexOf(nodeInfo), nodeInfo.dir, nodeInfo.spacing, nodeInfo.moveAxis);
+                    new RoadItemInfo(rList.Count, nodeInfo.dir, nodeInfo.spacing, nodeInfo.moveAxis);
                 rList.Add(ri);
                 //摆放的位置
                 if (nodeInfo.dir == Direction.Right)

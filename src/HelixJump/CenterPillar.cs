@@ -387,13 +387,12 @@ namespace HelixJump
         {
             Transform trans = transform.GetChild(PlayerControl.Instance.barrierNum);
             trans.localEulerAngles = Vector3.zero;
-            Vector3 hh = transform.localEulerAngles;
 
             for (int i = trans.childCount - 1; i >= 0; i--)
             {
                 Destroy(trans.GetChild(i).gameObject);
             }
-            Create_ResetPos(chassisPrefabs[0], trans.gameObject, -hh.y + 10, false);
+            Create_ResetPos(chassisPrefabs[0], trans.gameObject, -transform.localEulerAngles.y + 10, false);
         }
 
         /// <summary>
@@ -403,8 +402,7 @@ namespace HelixJump
         {          
             for (int i = 0; i < pillar.transform.childCount; i++)
             {            
-                Material m= pillar.transform.GetChild(i).GetComponent<MeshRenderer>().material;
-                m.mainTexture = t;                             
+                pillar.transform.GetChild(i).GetComponent<MeshRenderer>().material.mainTexture = t;
             }
         }
 

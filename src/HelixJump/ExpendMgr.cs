@@ -26,15 +26,7 @@ namespace HelixJump
         /// </summary>
         public void Buy(int price, Action<bool> cb)
         {
-            var isSpend = JewelMgr.Instance.SpendJewel(price);
-            if(isSpend)
-            {
-                cb(true);
-            }
-            else
-            {
-                cb(false);
-            }
+            cb(JewelMgr.Instance.SpendJewel(price));
         }
     }
 }

@@ -23,8 +23,7 @@ public class JewelTrigger : MonoBehaviour {
 		// jewel.
 		if (colliderInfo.tag == "player")
 		{
-			string jewelChange="钻石+1";
-			CreateNumberEx.Instance.CreateNumberEffect(jewelChange,Color.yellow,new Vector3(-30f,50,0),50);
+			CreateNumberEx.Instance.CreateNumberEffect("钻石+1",Color.yellow,new Vector3(-30f,50,0),50);
 
 			JewelMgr.Instance.AddJewel (1);
 			SoundManager.Instance.PlaySound (SoundType.EatJewel);

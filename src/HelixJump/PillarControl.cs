@@ -38,7 +38,7 @@ public class PillarControl : MonoBehaviour
 	void CameraDetection()
 	{
 		// Once the camera falls below the pillar origin, the tower is rebuilt 200 units lower.
-		if (Camera.main.GetComponent<Camera>().transform.position.y < transform.position.y) 
+		if (Camera.main.transform.position.y < transform.position.y) 
 		{
 			for (int index = transform.childCount - 1; index >= 0; index--) 
 			{

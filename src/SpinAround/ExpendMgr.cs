@@ -31,15 +31,7 @@ namespace SpinAround
         /// </summary>
         public void Buy(int price, Action<bool> cb)
         {
-            bool b = GoldMgr.Instance.SpendGold(price);
-            if (b)
-            {
-                cb(true);
-            }
-            else
-            {
-                cb(false);
-            }
+            cb(GoldMgr.Instance.SpendGold(price));
         }
     }
 }

@@ -54,7 +54,7 @@ namespace SpinAround
 			yield return StartCoroutine(this.LoadingData());
 			
 			//初始化完成后进入启动场景 开启资源记载（最后进行）
-			sceneStart.gameObject.SetActive(true);
+			sceneStart.SetActive(true);
 
 		}
 		/// <summary>

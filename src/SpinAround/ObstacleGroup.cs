@@ -34,7 +34,7 @@ namespace SpinAround
             for (int i = 0; i < list.Length; ++i)
             {
                 // A speed of 0 leaves the obstacle still.
-                list[i].isRotate = rotateSpeeds[i] == 0 ? false : true;
+                list[i].isRotate = rotateSpeeds[i] != 0;
                 list[i].rotateSpeed = rotateSpeeds[i];
                 // This index is what RoadMgr.CheckComboState uses to look up the preceding score
                 // point.
@@ -50,7 +50,7 @@ namespace SpinAround
         private void InitObstacleItem(List<ObstacleItem> list) {
             for (int i = 0; i < list.Count; ++i)
             {
-                list[i].isRotate = rotateSpeeds[i] == 0 ? false : true;
+                list[i].isRotate = rotateSpeeds[i] != 0;
                 list[i].rotateSpeed = rotateSpeeds[i];
             }
         }

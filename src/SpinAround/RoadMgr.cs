@@ -41,7 +41,6 @@ namespace SpinAround
         public int GetcurRoadIndex() {
             // Levels up to the number of road prefabs map directly to stage ids. Beyond that,
             // levels loop through the later roads.
-            int curRoadIndex = 1;
             //超出道路数量后是无尽关卡 索引从16开始循环
             if (SceneControl.Instance.CurLevel > this.roadListConfig.ReturnRoadClipNum())
             {
@@ -49,8 +48,7 @@ namespace SpinAround
                 // Example with 20 roads at level 23: 16 + (2 % 4) = 18. Levels 21 to 24 give
                 // 16, 17, 18 and 19, and level 25 goes back to 16. This must stay the same as the
                 // mapping in GenerateLeveRoad.
-                curRoadIndex = 16 + (SceneControl.Instance.CurLevel - roadNum - 1) % (roadNum - 16);
-                return curRoadIndex;
+                return 16 + (SceneControl.Instance.CurLevel - roadNum - 1) % (roadNum - 16);
             }
 
             return SceneControl.Instance.CurLevel;

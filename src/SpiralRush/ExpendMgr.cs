@@ -21,14 +21,7 @@ namespace SpiralRush
         /// </summary>
         public void Buy(int price,System.Action<bool> cb)
         {
-            bool success = JewelMgr.Instance.SpendJewel(price);
-            if (success)
-            {
-                cb(true);
-            }
-            else {
-                cb(false);
-            }
+            cb(JewelMgr.Instance.SpendJewel(price));
         }
     }
 }

@@ -20,9 +20,8 @@ namespace SpiralRush
 				obj.transform.localEulerAngles = Vector3.up * 45 * i;
 
 				//随机扇叶激活状态
-				int temp = Random.Range(0, 100);
 				// Roughly half the sectors are shown; hidden ones are gaps.
-				if (temp < 50) 
+				if (Random.Range(0, 100) < 50) 
 					obj.SetActive(true);
 				else obj.SetActive(false);
 

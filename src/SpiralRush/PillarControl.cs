@@ -35,7 +35,7 @@ namespace SpiralRush
 		{
 			// Once the camera drops below the pillar origin, the rings are rebuilt 200 units
 			// lower.
-			if (Camera.main.GetComponent<Camera>().transform.position.y < transform.position.y) 
+			if (Camera.main.transform.position.y < transform.position.y) 
 			{
 				for (int j = transform.childCount - 1; j >= 0; j--)
 				{

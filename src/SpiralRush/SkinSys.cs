@@ -46,8 +46,7 @@ namespace SpiralRush
 		public void SetSkinMaterial(SkinIndex index)
 		{
 			// Maps the skin index to a material name, then to the material itself.
-			Material mat = _skinMaterialList.GetMaterialIocn(_skinConfig.GetSkinInfo(index).meterialName);
-			playerBody.material = mat;
+			playerBody.material = _skinMaterialList.GetMaterialIocn(_skinConfig.GetSkinInfo(index).meterialName);
 		}
 	}
 }

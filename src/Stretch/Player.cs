@@ -118,16 +118,14 @@ namespace Stretch
 
         public void TurnLeft()
         {
-            string animName = "TurnLeft";
-            anim.Play(animName);
+            anim.Play("TurnLeft");
             // The idle clip is queued to play after the turn clip ends.
             anim.PlayQueued("LeftIdle");
         }
 
         public void TurnRight()
         {
-            string animName = "TurnRight";
-            anim.Play(animName);
+            anim.Play("TurnRight");
             anim.PlayQueued("RightIdle");
         }
 

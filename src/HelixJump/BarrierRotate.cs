@@ -11,8 +11,8 @@ namespace HelixJump
     public class BarrierRotate : MonoBehaviour
     {
         //旋转幅度
-        private float euerAngles;
-        private Vector3 currentRorarion;
+        private float amplitude;
+        private Vector3 startRotation;
         private float speed;
 
         private void OnEnable()
@@ -20,9 +20,9 @@ namespace HelixJump
 
             // The amplitude is read from CenterPillar when enabled, so it takes the value last
             // parsed before this component was added.
-            currentRorarion = transform.localEulerAngles;
+            startRotation = transform.localEulerAngles;
             //获取旋转幅度
-            euerAngles = CenterPillar.Instance.barrierRotate;
+            amplitude = CenterPillar.Instance.barrierRotate;
             speed = 0.5f;
         }
 
@@ -35,7 +35,7 @@ namespace HelixJump
             while (true)
             {
                 yield return new WaitForFixedUpdate();
-                if (Mathf.Abs(Mathf.DeltaAngle(currentRorarion.y, transform.localEulerAngles.y)) > euerAngles)
+                if (Mathf.Abs(Mathf.DeltaAngle(startRotation.y, transform.localEulerAngles.y)) > amplitude)
                 {
                     speed = -speed;
                 }

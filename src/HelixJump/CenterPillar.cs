@@ -96,7 +96,7 @@ namespace HelixJump
         /// <summary>
         /// 钻石所在层索引
         /// </summary>
-        private List<int> jewelPrefabsList = new List<int>();
+        private List<int> jewelLayers = new List<int>();
 
         /// <summary>
         /// 转动状态
@@ -312,9 +312,9 @@ namespace HelixJump
             }
 
             // A gem is added to every layer whose index was chosen in JewelNumber.
-            for (int i = 0; i < jewelPrefabsList.Count; i++)
+            for (int i = 0; i < jewelLayers.Count; i++)
             {
-                if (index == jewelPrefabsList[i])
+                if (index == jewelLayers[i])
                 {
                     Create_ResetPos(jewelPrefabs, ground, UnityEngine.Random.Range(0, 360), false);
                 }
@@ -412,11 +412,11 @@ namespace HelixJump
         /// <param name="number"></param>
         private void JewelNumber(int number)
         {
-            jewelPrefabsList.Clear();
+            jewelLayers.Clear();
             for (int i = 0; i < number; i++)
             {
                 int jewel = UnityEngine.Random.Range(number / 3 * i + 1, number / 3 * (i + 1) - 1);
-                jewelPrefabsList.Add(jewel);
+                jewelLayers.Add(jewel);
             }           
         }
     }

@@ -13,8 +13,8 @@ namespace HelixJump
         /// 扇形底板预制体
         /// </summary>
         public GameObject sectorPrefabs;
-        private bool isActiiveSelf;
-        private bool isTagWithChassis;
+        private bool isAllActive;
+        private bool isWithoutChassis;
 
         /// <summary>
         /// Creates eight sectors 45 degrees apart, each active at 50%. Active sectors are safe
@@ -61,14 +61,14 @@ namespace HelixJump
             {
                 if (!transform.GetChild(i).gameObject.activeSelf)
                 {
-                    isActiiveSelf = false;
+                    isAllActive = false;
                     break;
                 }
 
-                isActiiveSelf = true;
+                isAllActive = true;
             }
 
-            if (isActiiveSelf)
+            if (isAllActive)
             {
                 transform.GetChild(Random.Range(0, transform.childCount)).gameObject.SetActive(false);
             }
@@ -81,14 +81,14 @@ namespace HelixJump
                 {
                     if (transform.GetChild(i).GetChild(0).tag == "chassis")
                     {
-                        isTagWithChassis = false;
+                        isWithoutChassis = false;
                         break;
                     }
-                    isTagWithChassis = true;
+                    isWithoutChassis = true;
                 }
             }
 
-            if (isTagWithChassis)
+            if (isWithoutChassis)
             {
                 GameObject g = transform.GetChild(Random.Range(0, transform.childCount)).gameObject;
                 g.transform.GetChild(0).GetComponent<MeshRenderer>().material.color = Color.black;

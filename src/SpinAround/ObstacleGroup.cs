@@ -30,7 +30,7 @@ namespace SpinAround
             // Inactive children are included. rotateSpeeds must have at least as many entries as
             // there are items, in the same hierarchy order.
             ObstacleItem[] list = transform.GetComponentsInChildren<ObstacleItem>(true);
-            List<ScorePointTrigger> tmplist = new List<ScorePointTrigger>();
+            List<ScorePointTrigger> scorePoints = new List<ScorePointTrigger>();
             for (int i = 0; i < list.Length; ++i)
             {
                 // A speed of 0 leaves the obstacle still.
@@ -39,9 +39,9 @@ namespace SpinAround
                 // This index is what RoadMgr.CheckComboState uses to look up the preceding score
                 // point.
                 list[i].sPoint._struct.index = i;
-                tmplist.Add(list[i].sPoint);
+                scorePoints.Add(list[i].sPoint);
             }
-            return tmplist;
+            return scorePoints;
         }
         /// <summary>
         /// 障碍物旋转

@@ -13,20 +13,20 @@ namespace SpinAround
 
         public void GenerateRoadClip(List<ObstacleInfo> list, obstacleTypeConfig obsType, obstacleListConfig oblist) {
             // A new ObstacleGroup is added on every call.
-            ObstacleGroup go = obstacle.gameObject.AddComponent<ObstacleGroup>();
-            List<float> tmpList = new List<float>();
+            ObstacleGroup group = obstacle.gameObject.AddComponent<ObstacleGroup>();
+            List<float> speeds = new List<float>();
             Debug.LogError("GenerateRoadClip" + list.Count);
             foreach (ObstacleInfo info in list) {
                 string prefabname = obsType.GetTypeInfo(info.obType).prefabName;
-                GameObject go1 = oblist.GetObstaclePrefab(prefabname);
+                GameObject obstacleGo = oblist.GetObstaclePrefab(prefabname);
                 // Speeds are stored in parenting order, which is the child order ObstacleGroup
                 // later pairs with them.
-                tmpList.Add(info.dynamicSpeed);
-                go1.transform.SetParent(obstacle);
-                go1.transform.localPosition = info.postion;
-                go1.transform.localRotation = info.rotation;
+                speeds.Add(info.dynamicSpeed);
+                obstacleGo.transform.SetParent(obstacle);
+                obstacleGo.transform.localPosition = info.postion;
+                obstacleGo.transform.localRotation = info.rotation;
             }
-            go.rotateSpeeds = tmpList;
+            group.rotateSpeeds = speeds;
         }
 
 

@@ -6,7 +6,7 @@ namespace SpinAround
 {
     public class RoadMgr : MonoBehaviour
     {
-        private RorateContorl rorateCtr;
+        private RorateContorl rotateCtr;
         public static RoadMgr Instance;
         [Header("道路资源引用")]
         public roadListConfig roadListConfig;
@@ -22,7 +22,7 @@ namespace SpinAround
         private void Awake()
         {
             Instance = this;
-            rorateCtr = GetComponent<RorateContorl>();
+            rotateCtr = GetComponent<RorateContorl>();
         }
         // Use this for initialization
         void Start()
@@ -78,16 +78,16 @@ namespace SpinAround
 			roadClip.transform.localScale = Vector3.one;
             // The previous road is destroyed before the new one is handed to the rotation control.
             // Unity performs the destruction at the end of the frame.
-            Destroy(rorateCtr.targetCy);
+            Destroy(rotateCtr.targetCy);
             //这个关卡的速度
             Player.Instance.speed = this.stageConfig.GetStageInfo(StageId).speed;
-            rorateCtr.targetCy = roadClip;
+            rotateCtr.targetCy = roadClip;
 
-            ObstacleGroup Og = roadClip.GetComponentInChildren<ObstacleGroup>();
+            ObstacleGroup group = roadClip.GetComponentInChildren<ObstacleGroup>();
 
             // Score points are indexed in obstacle order within the new road. The old list is
             // replaced.
-            Spoints = Og.RetuenScorePointList();
+            Spoints = group.RetuenScorePointList();
 
            
         }

@@ -5,8 +5,8 @@ namespace SpiralRush
 	public class GroundCreateSector : MonoBehaviour 
 	{
 		public GameObject sectorPrefabs;
-		private bool isActiiveSelf;
-		private bool isTagWithChassis;
+		private bool isAllActive;
+		private bool isWithoutChassis;
 		
 		private void OnEnable()
 		{
@@ -50,13 +50,13 @@ namespace SpiralRush
 				// below.
 				if (transform.GetChild(j).gameObject.activeSelf == false) 
 				{
-					isActiiveSelf = false;
+					isAllActive = false;
 					return;
 				}
-				else isActiiveSelf = true;
+				else isAllActive = true;
 			}
 			// If all eight are shown, one random sector is hidden so the ring always has a gap.
-			if (isActiiveSelf == true)
+			if (isAllActive == true)
 				transform.GetChild(Random.Range(0, transform.childCount)).gameObject.SetActive(false);
 			//如果出现所有子物体所处区域为危险区
 			for (int k = 0; k < transform.childCount; k++)
@@ -66,13 +66,13 @@ namespace SpiralRush
 					// One black sector is enough to end the check.
 					if (transform.GetChild(k).GetChild(0).tag == "chassis")
 					{
-						isTagWithChassis = false;
+						isWithoutChassis = false;
 						return;
 					}
-					else isTagWithChassis = true;
+					else isWithoutChassis = true;
 				}
 			}
-			if (isTagWithChassis == true) {
+			if (isWithoutChassis == true) {
 				GameObject child = transform.GetChild(Random.Range(0, transform.childCount)).gameObject;
 				child.transform.GetChild(0).GetComponent<MeshRenderer>().material.color = Color.black;
 				child.transform.GetChild(0).tag = "chassis";

@@ -136,11 +136,11 @@ namespace Stretch
 
         public IEnumerator bridgeAnimation()
         {
-            float StartAnger = -90;
-            float endAnger = 0;
+            float startAngle = -90;
+            float endAngle = 0;
             // The bridge turns from -90 to 0 degrees in 90 / rotateSpeed seconds. For example,
             // rotateSpeed = 90 takes 1 s.
-            float movePeriod = (endAnger - StartAnger) / rotateSpeed;
+            float movePeriod = (endAngle - startAngle) / rotateSpeed;
             float moveTimer = 0;
             while (moveTimer < movePeriod)
             {
@@ -150,12 +150,12 @@ namespace Stretch
                 if (bridgeType == BridgeType.Right)
                 {
                     bridge.transform.localRotation = Quaternion.Euler(new Vector3(
-                        Mathf.Lerp(StartAnger, endAnger, moveTimer / movePeriod), bridge.transform.eulerAngles.y, 0));
+                        Mathf.Lerp(startAngle, endAngle, moveTimer / movePeriod), bridge.transform.eulerAngles.y, 0));
                 }
                 else
                 {
                     bridge.transform.localRotation = Quaternion.Euler(new Vector3(0, bridge.transform.eulerAngles.y,
-                        Mathf.Lerp(StartAnger, endAnger, moveTimer / movePeriod)));
+                        Mathf.Lerp(startAngle, endAngle, moveTimer / movePeriod)));
                 }
 
                 yield return null;
@@ -170,11 +170,11 @@ namespace Stretch
         //失败的动画
         public IEnumerator Die(Action cb)
         {
-            float StartAnger = 0;
-            float endAnger = 90;
+            float startAngle = 0;
+            float endAngle = 90;
             // The fall to 90 degrees always takes 90 / 1000 = 0.09 s. The callback runs only after
             // it finishes.
-            float movePeriod = (endAnger - StartAnger) / 1000;
+            float movePeriod = (endAngle - startAngle) / 1000;
             float moveTimer = 0;
             while (moveTimer < movePeriod)
             {
@@ -183,12 +183,12 @@ namespace Stretch
                 if (bridgeType == BridgeType.Right)
                 {
                     bridge.transform.localRotation = Quaternion.Euler(new Vector3(
-                        Mathf.Lerp(StartAnger, endAnger, moveTimer / movePeriod), bridge.transform.eulerAngles.y, 0));
+                        Mathf.Lerp(startAngle, endAngle, moveTimer / movePeriod), bridge.transform.eulerAngles.y, 0));
                 }
                 else
                 {
                     bridge.transform.localRotation = Quaternion.Euler(new Vector3(0, bridge.transform.eulerAngles.y,
-                        Mathf.Lerp(StartAnger, endAnger, moveTimer / movePeriod)));
+                        Mathf.Lerp(startAngle, endAngle, moveTimer / movePeriod)));
                 }
 
                 yield return null;

@@ -123,10 +123,10 @@ namespace Stretch
             CurrentVibrateCoeff = VibrateCoeff;
             VibrationTimer = VibrateSeconds;
             // The callback waits a fixed 0.8 s, whatever VibrateSeconds is.
-            StartCoroutine(Coroutine(cb));
+            StartCoroutine(DelayedCallback(cb));
         }
 
-        IEnumerator Coroutine(Action cb)
+        IEnumerator DelayedCallback(Action cb)
         {
             yield return new WaitForSeconds(0.8f);
             cb?.Invoke();

@@ -248,7 +248,7 @@ public static class HelixJumpScene
                 HelixJump_SkinItemInfo s = game._skinConfig.GetSkinInfo(index);
                 SkinSys.Instance.SetSkinMaterial(index);
                 w.Step(1);
-                Print($"skin {n}-{s.index} price {s.num} icon {game._skinImageConfig.GetSkinIocn(s.iconName)?.name}, unknown icon null {game._skinImageConfig.GetSkinIocn("none") == null}: ball"
+                Print($"skin {n}-{s.index} price {s.num} icon {game._skinImageConfig.GetSkinIcon(s.iconName)?.name}, unknown icon null {game._skinImageConfig.GetSkinIcon("none") == null}: ball"
                     + $"{Hex(w.player.ParticleColorUpdate())} bottom{Hex(hit.GetComponent<MeshRenderer>().material.color)}; type {n}: {string.Join(",", game._skinConfig.GetSkinGroupInfo(n).Select(i => i.index))}");
                 break;
             default: return false;

@@ -170,7 +170,7 @@ public static class SpinAroundScene
             + $" | gold {PlayerPrefs.GetInt("SpinAround_Key_Gold")} | skin {SkinMgr.Instance.curSkin?.iconName} | sound {SoundManager.Instance.isOpen}";
         if (!road) return s;
         LevelProgress bar = w.progress;
-        return s + $"\nroad {road.name} (stage {w.roads.GetcurRoadIndex()}, {w.roads.Spoints.Count} points) | speed {F(w.player.speed)} | playing {sc.isPlaying}"
+        return s + $"\nroad {road.name} (stage {w.roads.GetCurRoadIndex()}, {w.roads.Spoints.Count} points) | speed {F(w.player.speed)} | playing {sc.isPlaying}"
             + $" | z {F(w.player.transform.position.z)} | score {sc.PlayScore} | combo {w.roads.comBoNum} | camera {w.cam.transform.position}\nroad angle "
             + F(road.transform.localEulerAngles.z) + " | obstacles " + string.Join(" ", road.GetComponentsInChildren<ObstacleItem>().Select(o => F(o.transform.localEulerAngles.z)))
             + $"\nbar {bar.beforeLevel.text} -> {bar.currentLevel.text} fill {F(bar.sliderImage.fillAmount)} mark {bar.curImage.color.a} | result dialog {w.resultDlg.activeSelf}"

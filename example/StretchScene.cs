@@ -141,7 +141,7 @@ public static class StretchScene
         yield return ("coins", "coin " + w.Coin.transform.position + " " + On(w.Coin.mode.activeSelf) + ", sound " + (a ? a.name : "-") + ", round " + SceneControl.Instance.PlayCoin
             + ", gold " + GoldMgr.Instance.Gold + ", UI " + t.text + " at " + t.transform.position);
         if (all) yield return ("at", "car " + w.car.transform.position + ", camera " + w.cam.transform.position + ", bridge " + w.Bridge.bridge.transform.localEulerAngles
-            + " end " + w.Bridge.endGo.transform.localPosition + ", ruler " + On(Communal.isFreeRular) + " " + F(w.Bridge.tapeTool.transform.localScale.x) + ", cube " + F(w.cube.transform.localScale.x));
+            + " end " + w.Bridge.endGo.transform.localPosition + ", ruler " + On(Communal.isFreeRuler) + " " + F(w.Bridge.tapeTool.transform.localScale.x) + ", cube " + F(w.cube.transform.localScale.x));
     }
 
     static readonly Dictionary<string, string> seen = new Dictionary<string, string>();
@@ -171,7 +171,7 @@ public static class StretchScene
             case "perfect": case "safe": EngineHost.TriggerEnter((c[0] == "safe" ? (Component)w.Next.safetrigger : w.Next.perfectTrigger).gameObject, w.Bridge.endGo); break;
             case "leave": EngineHost.TriggerExit(w.Next.perfectTrigger.gameObject, w.Bridge.endGo); break;
             case "coin": EngineHost.TriggerEnter(w.Coin.gameObject, w.car.gameObject); break;
-            case "ruler": Communal.isFreeRular = true; break;
+            case "ruler": Communal.isFreeRuler = true; break;
             case "skin": SkinMgr.Instance.CurSkinIndex = (int)arg; w.car.InitData(); break;
             case "pause": w.car.Pause(); break;
             case "resume": w.car.ReturnStart(); break;

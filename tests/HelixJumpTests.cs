@@ -229,8 +229,8 @@ public class HelixJumpTests
         Assert.Equal((2, 2), (game._skinConfig.ReturnTypeNum(), game._skinConfig.GetDic()[2].Count));
         Assert.Equal(new[] { 1, 2 }, game._skinConfig.GetSkinGroupInfo(2).Select(s => s.index));
         Assert.Equal("ball_gold", game._skinConfig.GetSkinInfo(new SkinIndex(2, 1)).meterialName);
-        Assert.Null(game._skinImageConfig.GetSkinIocn("none"));
-        Assert.Null(game._skinMaterialListConfig.GetMaterialIocn("none"));
+        Assert.Null(game._skinImageConfig.GetSkinIcon("none"));
+        Assert.Null(game._skinMaterialListConfig.GetMaterial("none"));
         PlayerPrefs.SetInt("HelixJump_KeySkinType", 2);
         PlayerPrefs.SetInt("HelixJump_KeySkinIndex", 1);
         EngineHost.Reset();

@@ -57,7 +57,7 @@ public class SpinAroundTests
         Assert.Equal(5f, w.player.speed);
         Assert.Equal(new[] { 0, 1, 2 }, w.roads.Spoints.Select(p => p._struct.index));
         Assert.Equal(new[] { 0f, 30f, -45f }, road.GetComponentsInChildren<ObstacleItem>().Select(o => o.rotateSpeed));
-        w.roads.GenerateLeveRoad(4);
+        w.roads.GenerateLevelRoad(4);
         EngineHost.Frame();
         Assert.False(road);
         Assert.Equal("Road4(Clone)", SpinAroundScene.Road(w).name);
@@ -77,7 +77,7 @@ public class SpinAroundTests
         {
             Sc.AddCurLevel();
             Sc.EnterNextLevel();
-            Assert.Equal(stage, w.roads.GetcurRoadIndex());
+            Assert.Equal(stage, w.roads.GetCurRoadIndex());
             Assert.Equal("Road" + stage + "(Clone)", SpinAroundScene.Road(w).name);
         }
         Assert.Equal(25, Sc.CurLevel);
@@ -303,8 +303,8 @@ public class SpinAroundTests
         Assert.Equal("ball_2", skins.GetSkinInfo(new SkinIndex(1, 2)).iconName);
         Assert.Equal("Road3(Clone)", w.roads.roadListConfig.GetRoadPrefab("Road3").name);
         Assert.Null(w.roads.roadListConfig.GetRoadPrefab("Road0"));
-        Assert.Null(w.launch._skinImageConfig.GetSkinIocn("none"));
-        Assert.Null(w.launch._skinMaterialListConfig.GetMaterialIocn("none"));
+        Assert.Null(w.launch._skinImageConfig.GetSkinIcon("none"));
+        Assert.Null(w.launch._skinMaterialListConfig.GetMaterial("none"));
         Assert.Null(ScriptableObject.CreateInstance<obstacleListConfig>().GetObstaclePrefab("none"));
         CultureInfo was = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
         (comma.NumberFormat.NumberDecimalSeparator, comma.NumberFormat.NumberGroupSeparator) = (",", ".");

@@ -66,7 +66,7 @@ public class StretchTests
         var w = StretchScene.Build();
         Bridge b = w.Bridge;
         SoundSys sound = SoundSys.Instance;
-        Communal.isFreeRular = true;
+        Communal.isFreeRuler = true;
         Hold(1f);
         float length = b.endGo.transform.localPosition.z;
         Assert.InRange(length, 10f, 11f);
@@ -77,15 +77,15 @@ public class StretchTests
         Assert.Equal("stretch", sound.stretchSource.clip.name);
         Assert.False(w.road.isStretched);
         Release();
-        Assert.False(Communal.isFreeRular);
+        Assert.False(Communal.isFreeRuler);
         Assert.False(sound.stretchSource.isPlaying);
         Assert.True(w.road.isStretched);
-        Communal.isFreeRular = true;
+        Communal.isFreeRuler = true;
         Hold(0.5f);
         Release();
-        Assert.True(Communal.isFreeRular);
+        Assert.True(Communal.isFreeRuler);
         Assert.Equal(length, b.endGo.transform.localPosition.z);
-        Communal.isFreeRular = false;
+        Communal.isFreeRuler = false;
     }
 
     [Fact]

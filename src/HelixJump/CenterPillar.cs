@@ -375,7 +375,7 @@ namespace HelixJump
             item.isPass = true;
             ConstantMgr.Instance.LevelCustoms += 1;
             Init();
-            PlayerControl.Instance.Inint();
+            PlayerControl.Instance.Init();
             Debug.LogError(currentLevel);
         }
 

@@ -22,7 +22,7 @@ namespace HelixJump
 
 
         /// <summary>
-        /// Must run before GetSkinIocn, which dereferences the dictionary. Empty slots are skipped,
+        /// Must run before GetSkinIcon, which dereferences the dictionary. Empty slots are skipped,
         /// and a later sprite with the same name replaces an earlier one.
         /// </summary>
         public void Deserialize()
@@ -46,7 +46,7 @@ namespace HelixJump
         /// <summary>
         /// Logs and returns null when the name is missing, so callers must handle null.
         /// </summary>
-        public Sprite GetSkinIocn(string name)
+        public Sprite GetSkinIcon(string name)
         {
             Sprite obj = null;
             _dicSkin.TryGetValue(name, out obj);

@@ -21,7 +21,7 @@ namespace HelixJump
         private Dictionary<string, Material> _dicSkin;
 
         /// <summary>
-        /// Must run before GetMaterialIocn. Empty slots are skipped, and duplicate names keep the
+        /// Must run before GetMaterial. Empty slots are skipped, and duplicate names keep the
         /// last material.
         /// </summary>
         public void Deserialize()
@@ -46,7 +46,7 @@ namespace HelixJump
         /// Logs and returns null for an unknown name; the log text says image although this looks
         /// up a material.
         /// </summary>
-        public Material GetMaterialIocn(string name)
+        public Material GetMaterial(string name)
         {
             Material obj = null;
             _dicSkin.TryGetValue(name, out obj);

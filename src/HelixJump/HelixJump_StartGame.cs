@@ -74,7 +74,7 @@ public class HelixJump_StartGame : MonoBehaviour {
 		{
 			startObj.SetActive(false);
 			CenterPillar.Instance.Init();
-			PlayerControl.Instance.Inint();
+			PlayerControl.Instance.Init();
 		}
     }
 

@@ -84,7 +84,7 @@ namespace HelixJump
         /// <summary>
         /// 小球回到起点, wearing the skin in use; the camera goes back above it.
         /// </summary>
-        public void Inint()
+        public void Init()
         {
             transform.position = startPos;
             rig.velocity = Vector3.zero;

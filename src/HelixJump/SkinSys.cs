@@ -34,7 +34,7 @@ public class SkinSys : MonoBehaviour {
     public void SetSkinMaterial(SkinIndex index) {
         // Skin entry gives a material name that maps to a material. The material list must be
         // deserialized before this call.
-        playerBody.material = _skinMaterialList.GetMaterialIocn(_skinConfig.GetSkinInfo(index).meterialName);
+        playerBody.material = _skinMaterialList.GetMaterial(_skinConfig.GetSkinInfo(index).meterialName);
     }
 }
 

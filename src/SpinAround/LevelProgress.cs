@@ -48,7 +48,7 @@ namespace SpinAround
             currentLevel.text = (SceneControl.Instance.CurLevel + 1).ToString();
             // This uses the same wrapped road index as RoadMgr, so the bar length matches the road
             // that is actually loaded.
-            this.totalLength = RoadMgr.Instance.stageConfig.GetStageInfo(RoadMgr.Instance.GetcurRoadIndex()).length;
+            this.totalLength = RoadMgr.Instance.stageConfig.GetStageInfo(RoadMgr.Instance.GetCurRoadIndex()).length;
 
         }
 

@@ -25,7 +25,7 @@ namespace SpinAround
 
         }
         //为每个障碍物设置转速 并收集分数点触发器
-        public List<ScorePointTrigger> RetuenScorePointList()
+        public List<ScorePointTrigger> ReturnScorePointList()
         {
             // Inactive children are included. rotateSpeeds must have at least as many entries as
             // there are items, in the same hierarchy order.

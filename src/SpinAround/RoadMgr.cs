@@ -32,13 +32,13 @@ namespace SpinAround
 
 
         private void InitData() {
-            this.GenerateLeveRoad(SceneControl.Instance.CurLevel);
+            this.GenerateLevelRoad(SceneControl.Instance.CurLevel);
         }
         /// <summary>
         /// 用来获取当前道路资源的索引 
         /// </summary>
         /// <returns></returns>
-        public int GetcurRoadIndex() {
+        public int GetCurRoadIndex() {
             // Levels up to the number of road prefabs map directly to stage ids. Beyond that,
             // levels loop through the later roads.
             //超出道路数量后是无尽关卡 索引从16开始循环
@@ -47,7 +47,7 @@ namespace SpinAround
                 int roadNum = this.roadListConfig.ReturnRoadClipNum();
                 // Example with 20 roads at level 23: 16 + (2 % 4) = 18. Levels 21 to 24 give
                 // 16, 17, 18 and 19, and level 25 goes back to 16. This must stay the same as the
-                // mapping in GenerateLeveRoad.
+                // mapping in GenerateLevelRoad.
                 return 16 + (SceneControl.Instance.CurLevel - roadNum - 1) % (roadNum - 16);
             }
 
@@ -57,14 +57,14 @@ namespace SpinAround
         /// <summary>
         /// 生成整个关卡
         /// </summary>
-        public void GenerateLeveRoad(int StageId)
+        public void GenerateLevelRoad(int StageId)
 
 
         {
    
             if (StageId > this.roadListConfig.ReturnRoadClipNum()) {
                 int roadNum = this.roadListConfig.ReturnRoadClipNum();
-                // This is the same wrap as in GetcurRoadIndex, so the road and the progress bar
+                // This is the same wrap as in GetCurRoadIndex, so the road and the progress bar
                 // refer to the same stage.
                 StageId = 16 + (StageId - roadNum - 1) % (roadNum - 16);
             }
@@ -87,7 +87,7 @@ namespace SpinAround
 
             // Score points are indexed in obstacle order within the new road. The old list is
             // replaced.
-            Spoints = group.RetuenScorePointList();
+            Spoints = group.ReturnScorePointList();
 
            
         }

@@ -195,7 +195,7 @@ namespace SpinAround
         public void EnterNextLevel()
         {
             //生成新关卡的道路 小球回到起点 镜头复位 然后开始游戏
-            RoadMgr.Instance.GenerateLeveRoad(_curLevel);
+            RoadMgr.Instance.GenerateLevelRoad(_curLevel);
             Player.Instance.NextLevel();
             CameraFollow.Instance.ReSetCameraTrans();
             StartPlayerGame();

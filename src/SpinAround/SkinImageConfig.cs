@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 namespace SpinAround
 {
     /// <summary>
-    /// Deserialize has to run before GetSkinIocn, because the lookup is not built lazily here.
+    /// Deserialize has to run before GetSkinIcon, because the lookup is not built lazily here.
     /// Launch calls it during loading.
     /// </summary>
     public class SkinImageConfig : ScriptableObject
@@ -31,7 +31,7 @@ namespace SpinAround
         /// <summary>
         /// A name that is not found logs an error and returns null.
         /// </summary>
-        public Sprite GetSkinIocn(string name) {
+        public Sprite GetSkinIcon(string name) {
             Sprite skin = null;
             this._dicSkin.TryGetValue(name, out skin);
             if (!skin)

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 namespace SpinAround
 {
     /// <summary>
-    /// Deserialize has to run before GetMaterialIocn, because the lookup is not built lazily here.
+    /// Deserialize has to run before GetMaterial, because the lookup is not built lazily here.
     /// Launch calls it during loading.
     /// </summary>
     public class SkinMaterialListConfig : ScriptableObject
@@ -31,7 +31,7 @@ namespace SpinAround
         /// <summary>
         /// A name that is not found logs an error and returns null.
         /// </summary>
-        public Material GetMaterialIocn(string name){
+        public Material GetMaterial(string name){
             Material skin = null;
             this._dicSkin.TryGetValue(name, out skin);
             if (!skin){

@@ -37,7 +37,7 @@ namespace SpinAround
         {
             SkinIndex index = new SkinIndex(PlayerPrefs.GetInt(Key_SkinType, 1), PlayerPrefs.GetInt(Key_SkinIndex, 1));
             curSkin = Launch.Instance._skinConfig.GetSkinInfo(index);
-            curIcon = Launch.Instance._skinImageConfig.GetSkinIocn(curSkin.iconName);
+            curIcon = Launch.Instance._skinImageConfig.GetSkinIcon(curSkin.iconName);
         }
     }
 }

@@ -46,7 +46,7 @@ namespace SpiralRush
 		public void SetSkinMaterial(SkinIndex index)
 		{
 			// Maps the skin index to a material name, then to the material itself.
-			playerBody.material = _skinMaterialList.GetMaterialIocn(_skinConfig.GetSkinInfo(index).meterialName);
+			playerBody.material = _skinMaterialList.GetMaterial(_skinConfig.GetSkinInfo(index).meterialName);
 		}
 	}
 }

@@ -40,7 +40,7 @@ namespace Stretch
         /// </summary>
         private void Start()
         {
-            StartStretchBrige();
+            StartStretchBridge();
         }
 
         private void Update()
@@ -73,7 +73,7 @@ namespace Stretch
                 {
                     return;
                 }
-                if (Communal.isFreeRular)
+                if (Communal.isFreeRuler)
                 {
                     tapeTool.transform.localScale = new Vector3(scale, 1, 1);
                     tapeTool.GetComponent<MeshRenderer>().material.SetTextureScale("_MainTex", new Vector2(scale, 1));
@@ -106,16 +106,16 @@ namespace Stretch
 
             if (fire_up)
             {
-                // A release after the stretch has ended is ignored, so EndStretchBrige runs once
+                // A release after the stretch has ended is ignored, so EndStretchBridge runs once
                 // per stretch.
                 if (!isStretch)
                     return;
-                EndStretchBrige(length);
+                EndStretchBridge(length);
             }
         }
 
         //开始伸桥
-        public void StartStretchBrige()
+        public void StartStretchBridge()
         {
             // StretchTilingX uses this cached material, so this must run before any stretching.
             material = bridgeMesh.materials[0];
@@ -123,9 +123,9 @@ namespace Stretch
         }
 
         //停止伸桥
-        public void EndStretchBrige(float l)
+        public void EndStretchBridge(float l)
         {
-            Communal.isFreeRular = false;
+            Communal.isFreeRuler = false;
             Debug.LogError("抬起手............");
             SoundSys.Instance.StopStretch();
             // Clearing startStretch lets the next stretch play its start sound again.

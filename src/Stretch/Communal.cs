@@ -6,6 +6,6 @@ namespace Stretch
         /// <summary>
         /// 免费尺子: while set, the ruler follows the bridge as it grows. The end of a stretch clears it.
         /// </summary>
-        public static bool isFreeRular;
+        public static bool isFreeRuler;
     }
 }

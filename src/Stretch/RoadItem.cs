@@ -92,7 +92,7 @@ namespace Stretch
         }
 
         //完美材质
-        public void PerfectTiggerMaterial(PerfectInfo info,CarState state)
+        public void PerfectTriggerMaterial(PerfectInfo info,CarState state)
         {
             //使用材质球替换
             nodeModeTop.material = info.nodeModeTop;

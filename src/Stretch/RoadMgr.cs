@@ -103,7 +103,7 @@ namespace Stretch
             {
                 // A perfect right after a perfect is a combo.
                 perfectNum++;
-                item.PerfectTiggerMaterial(new PerfectInfo { nodeModeTop = item.prefectMaterialTop, nodeModeDown = item.prefectMaterialDown }, carState);
+                item.PerfectTriggerMaterial(new PerfectInfo { nodeModeTop = item.prefectMaterialTop, nodeModeDown = item.prefectMaterialDown }, carState);
                 item.PerfectEffectByState(perfectNum > 1 ? EffectType.comboPerfect : EffectType.perfect);
             }
             else

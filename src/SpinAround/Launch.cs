@@ -12,7 +12,7 @@ namespace SpinAround
 	public class Launch : MonoBehaviour
 	{
 		/// <summary>
-		/// Key_s the first enter game.
+		/// PlayerPrefs key of the first-launch flag.
 		/// </summary>
 		private readonly string Key_FirstEnterGame = "SpinAround_Key_FirstEnterGame";
 		/// <summary>

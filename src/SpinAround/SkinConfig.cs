@@ -78,9 +78,9 @@ namespace SpinAround
 				_dic[item.skinType].Add(item);
 			}
 			//每个类型都按索引排序
-			foreach (List<SkinItemInfo> tmplist in _dic.Values)
+			foreach (List<SkinItemInfo> group in _dic.Values)
 			{
-				tmplist.Sort((a, b) =>
+				group.Sort((a, b) =>
 				{
 					return a.index.CompareTo(b.index);
 				});
